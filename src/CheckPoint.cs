@@ -89,7 +89,7 @@ public class CheckPoint : MonoBehaviour
 		}
 
 		// Score:
-		if(CarCheckPoint.totalLap == CarCheckPoint.currentLap && collider.gameObject.tag == "Player")
+		if(CarCheckPoint.totalLap == CarCheckPoint.currentLap && collider.gameObject.tag == "Player" && transform == playerTransform.GetComponent<CarCheckPoint>().checkPoint.transform)
 		{
 			name[i].text = collider.gameObject.name;
 			i++;
@@ -149,37 +149,37 @@ public class CheckPoint : MonoBehaviour
 				}
 			}
 		}
-		if(Enemy[0].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI1")
+		if(Enemy[0].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI1" && transform == Enemy[0].GetComponent<AICheckPoint>().checkPoint.transform)
 		{
 			name[i].text = collider.gameObject.name;
 			i++;
 
 		}
-		if(Enemy[1].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI2")
+		if(Enemy[1].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI2" && transform == Enemy[1].GetComponent<AICheckPoint>().checkPoint.transform)
 		{
 			name[i].text = collider.gameObject.name;
 			i++;
 		
 		}
-		if(Enemy[2].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI3")
+		if(Enemy[2].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI3" && transform == Enemy[2].GetComponent<AICheckPoint>().checkPoint.transform)
 		{
 			name[i].text = collider.gameObject.name;
 			i++;
 		
 		}
-		if(Enemy[3].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI4")
+		if(Enemy[3].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI4" && transform == Enemy[3].GetComponent<AICheckPoint>().checkPoint.transform)
 		{
 			name[i].text = collider.gameObject.name;
 			i++;
 		
 		}
-		if(Enemy[4].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI5")
+		if(Enemy[4].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI5" && transform == Enemy[4].GetComponent<AICheckPoint>().checkPoint.transform)
 		{
 			name[i].text = collider.gameObject.name;
 			i++;
 
 		}
-		if(Enemy[5].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI6")
+		if(Enemy[5].GetComponent<AICheckPoint>().currentLap == CarCheckPoint.totalLap && collider.gameObject.tag == "AI6" && transform == Enemy[5].GetComponent<AICheckPoint>().checkPoint.transform)
 		{
 			name[i].text = collider.gameObject.name;
 			i++;

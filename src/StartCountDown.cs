@@ -31,13 +31,13 @@ public class StartCountDown : MonoBehaviour {
 			yield return new WaitForSeconds (1);
 		}
 		countDown.text = "GO";
-		yield return new WaitForSeconds(2);
 		start = true;
 		CarCheckPoint.currentLap = -1;
 		for (int i=0; i<AI.Length; i++)
 		{
 			AI[i].GetComponent<AICheckPoint>().currentLap = -1;
 		}
+		yield return new WaitForSeconds(2);
 		countDown.enabled = false;
 	}
 }

@@ -26,10 +26,10 @@ public class GameTests
 			Program.Command(command);
 	}
 
-	// From the menu into Level1 with the shown bike, to the end of the countdown.
+	// From the menu into Level1 with the shown bike, to the GO that starts the race.
 	static void Race()
 	{
-		Do("Play", "Play", "wait 5");
+		Do("Play", "Play", "wait 3");
 	}
 
 	static GameObject Find(string name)
@@ -201,21 +201,23 @@ public class GameTests
 	}
 
 	[Fact]
-	public void CountdownHoldsEveryoneUntilItEnds()
+	public void CountdownHoldsEveryoneUntilGo()
 	{
 		Begin();
 		Do("Play", "Play", "Accelaration1");
 		var start = Find("AI2").transform.position;
-		foreach (var shown in new[] { "3", "2", "1", "GO" }) {
+		foreach (var shown in new[] { "3", "2", "1" }) {
 			Assert.Equal(shown, Find<GUIText>("countDown").text);
+			Assert.Equal(start, Find("AI2").transform.position);
+			Assert.Equal(start, Find("Bike1").transform.position);
 			Do("wait 1");
 		}
-		Assert.Equal(start, Find("AI2").transform.position);
-		Assert.Equal(start, Find("Bike1").transform.position);
 		Do("wait 1");
-		Assert.False(Find<GUIText>("countDown").enabled);
+		Assert.Equal("GO", Find<GUIText>("countDown").text);
 		Assert.NotEqual(start, Find("AI2").transform.position);
 		Assert.NotEqual(start, Find("Bike1").transform.position);
+		Do("wait 1");
+		Assert.False(Find<GUIText>("countDown").enabled);
 	}
 
 	[Fact]
@@ -284,8 +286,10 @@ public class GameTests
 	public void FinishListsTheRidersAndPaysSecondPlace()
 	{
 		Begin();
-		Race();
-		Do("Accelaration1", "wait 32");
+		Do("Play", "Play");
+		// A second trigger carrying the script, which every rider passes again after finishing.
+		((GameObject)GameObject.Instantiate(Find("CheckPoint"))).transform.position = Find("waypoint2").transform.position;
+		Do("wait 3", "Accelaration1", "wait 32");
 		Assert.True(Find("scoreCard").activeSelf);
 		Assert.Equal("AI2 Bike1 AI4 AI1 AI6 AI5 AI3", string.Join(" ", Enumerable.Range(1, 7).Select(i => Find<Text>("name" + i).text)));
 		Assert.False(Find<EasyButton>("pauseBtn").enable);
@@ -301,7 +305,7 @@ public class GameTests
 		Begin();
 		Do("Play", level, "play");
 		Find<EnemyRMCRealisticMotorcycleController>(rider).speed = speed;
-		Do("wait 5", "Accelaration1", "wait 32");
+		Do("wait 3", "Accelaration1", "wait 32");
 		Assert.Equal(rupees, PlayerPrefs.GetInt("Rupees"));
 		Assert.Equal(unlock, PlayerPrefs.GetInt("LevelUnlock"));
 	}
